@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Represents a native ad's ad type.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Defines a custom native template ad.
+        /// </summary>
+        CustomTemplate
+    }
+} 
