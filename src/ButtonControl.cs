@@ -32,8 +32,9 @@ public class ButtonControl : MonoBehaviour
     {
         if (DialogExit != null)
         {
-            // Restores the time scale that the exit dialog set to 0 so gameplay resumes.
+            // Restores the time scale and sound that the exit dialog paused so gameplay resumes.
             Time.timeScale = 1;
+            AudioListener.pause = false;
             DialogExit.SetActive(false);
         }
     }
@@ -48,9 +49,8 @@ public class ButtonControl : MonoBehaviour
 
     void OnMouseUpAsButton()
     {
-        // While paused only dialog buttons should respond, but this also blocks a button whose
-        // callback resets the time scale.
-        if (Time.timeScale == 0)
+        // While paused only the exit dialog's own buttons respond.
+        if (Time.timeScale == 0 && MethodCallback != "CloseDialogExit" && MethodCallback != "QuitGame")
         {
             return;
         }
@@ -123,11 +123,9 @@ public class ButtonControl : MonoBehaviour
         Application.LoadLevel("Loading");
     }
 
-    /// <summary>
-    /// Level 4 sets no unlock key, so this button leaves the unlock state unchanged.
-    /// </summary>
     void PlayGame4()
     {
+        PlayerPrefs.SetInt("UnlockLevel4", 1);
         PlayerPrefs.SetInt("Scene", 4);
         Application.LoadLevel("Loading");
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using Holoville.HOTween.Plugins.Core;
 
 /// <summary>
 /// /Script for gameobject

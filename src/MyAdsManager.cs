@@ -103,12 +103,14 @@ public class MyAdsManager : MonoBehaviour
 		if(Application.isEditor)
 		return;
 		
-		// The cap of four compares against numAdsShow, which nothing shown increments, so this
-		// check never blocks a show.
+		// At most four interstitials are shown; each one shown is counted.
 		if(numAdsShow <4)
 		{
 			if(interstitial.IsLoaded())
+			{
 			interstitial.Show();
+			numAdsShow++;
+			}
 		}
 	  
 	}

@@ -1,4 +1,3 @@
-using MEC;
 using Holoville.HOTween;
 using UnityEngine;
 
@@ -36,7 +35,7 @@ public class RemoteControlPolicy : MonoBehaviour
 
 
         // The destroyable policy popup is optional, so each branch checks it for null.
-        if (RemoteCtrl.PolicyShow == LoadRemotePolicy.ParentsControl.Off)
+        if (RemoteCtrl.PolicyShow == LoadRemotePolicy.PolicyControl.Off)
         {
             if (PopUpPolicy_destroy != null)
             {

@@ -82,9 +82,11 @@ public GameObject particlesTouch;
 	
 	public void SetMusicBG(int index)
 	{
-		// The clip is assigned before the null check, so a missing audioBG fails here; index must
-		// be inside soundBG.
-		audioBG.clip = soundBG[index];
+		// index must be inside soundBG.
+		if(audioBG != null)
+		{
+		   audioBG.clip = soundBG[index];
+		}
 		if(PlayerPrefs.GetInt("IsSound") == 0 && audioBG != null)
 		{
 		   audioBG.Play();

@@ -7,9 +7,8 @@ public class TweenManager : MonoBehaviour {
 	private bool destroy;
 	// Use this for initialization
 	void Awake () {
-		// posDf is captured in world space but tweened back as localPosition, which matches only
-		// when the parent has no offset.
-		posDf = transform.position;
+		// Local space, as the tweens move localPosition.
+		posDf = transform.localPosition;
 	}
 	
 	void Start () {
@@ -49,6 +48,6 @@ public class TweenManager : MonoBehaviour {
 	
 	public void SetPositionDefault()
 	{
-		transform.position = posDf;
+		transform.localPosition = posDf;
 	}
 }
