@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -65,6 +66,14 @@ namespace UnityEngine
             }
             Component made = (Component)Activator.CreateInstance(type);
             made.gameObject = this;
+            // As Unity's serializer does, a script's public arrays and strings start empty, not null.
+            foreach (FieldInfo f in made is MonoBehaviour ? type.GetFields(BindingFlags.Instance | BindingFlags.Public) : new FieldInfo[0])
+            {
+                if (f.GetValue(made) == null && (f.FieldType.IsArray || f.FieldType == typeof(string)))
+                {
+                    f.SetValue(made, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : "");
+                }
+            }
             components.Add(made);
             if (activeInHierarchy)
             {
