@@ -182,7 +182,7 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get { return Engine.objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+            get { return Engine.ActiveComponents().OfType<Camera>().FirstOrDefault(c => c.enabled); }
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }

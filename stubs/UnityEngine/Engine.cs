@@ -145,10 +145,15 @@ namespace UnityEngine
             QuitCalled = false;
         }
 
+        /// <summary>The components of active objects, in the order the objects were made.</summary>
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components);
+        }
+
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components)
-                .OfType<MonoBehaviour>().Where(b => b.awoken).ToList();
+            return ActiveComponents().OfType<MonoBehaviour>().Where(b => b.awoken).ToList();
         }
 
         /// <summary>Runs Awake once on each behaviour of the object and its children now active.</summary>
@@ -284,8 +289,7 @@ namespace UnityEngine
         /// <summary>Each side of a pair of enabled, overlapping colliders on active objects is told of the other.</summary>
         static void Triggers()
         {
-            Collider2D[] all = objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components)
-                .OfType<Collider2D>().Where(c => c.enabled).ToArray();
+            Collider2D[] all = ActiveComponents().OfType<Collider2D>().Where(c => c.enabled).ToArray();
             var current = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Length; i++)
             {

@@ -127,8 +127,7 @@ namespace UnityEngine
         /// <summary>The components of that type on active objects, as an array of that type.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            Component[] found = Engine.objects.Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.components).Where(type.IsInstanceOfType).ToArray();
+            Component[] found = Engine.ActiveComponents().Where(type.IsInstanceOfType).ToArray();
             Array result = Array.CreateInstance(type, found.Length);
             Array.Copy(found, result, found.Length);
             return (Object[])result;

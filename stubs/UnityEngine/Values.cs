@@ -9,8 +9,6 @@ namespace UnityEngine
         public float x, y;
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -24,8 +22,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion
