@@ -22,7 +22,7 @@ public class SplashAndMenuTests : Scene
         Engine.Run(0.2f);
         Assert.Equal("Home", Application.loadedLevelName);
         Assert.True(sound.audioBG.isPlaying);
-        Assert.True(Active(GameObject.Find("BG")));
+        Assert.NotNull(GameObject.Find("BG"));
     }
 
     [Fact]
@@ -372,17 +372,14 @@ public class AdsAndLoadingTests : Scene
             Assert.False(popup.activeSelf);
             Assert.False(dialog.activeSelf);
         }
-        Engine.Press(KeyCode.Escape);
-        Engine.Frame();
-        Assert.True(dialog.activeSelf);
-        Assert.Equal(0, Time.timeScale);
-        Assert.True(AudioListener.pause);
-        Assert.False(BannerView.Showing);
-        Engine.Press(KeyCode.Escape);
-        Engine.Frame();
-        Assert.False(dialog.activeSelf);
-        Assert.Equal(1, Time.timeScale);
-        Assert.False(AudioListener.pause);
-        Assert.True(BannerView.Showing);
+        foreach (bool open in new[] { true, false })
+        {
+            Engine.Press(KeyCode.Escape);
+            Engine.Frame();
+            Assert.Equal(open, dialog.activeSelf);
+            Assert.Equal(open ? 0 : 1, Time.timeScale);
+            Assert.Equal(open, AudioListener.pause);
+            Assert.Equal(!open, BannerView.Showing);
+        }
     }
 }

@@ -130,9 +130,4 @@ public abstract class Scene
         On(go);
         return policy;
     }
-
-    protected static bool Active(GameObject go)
-    {
-        return go != null && go.activeInHierarchy;
-    }
 }
