@@ -1,20 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// Matching screen: once every ItemFind in the scene is found, the level ends.
+/// Matching screen: the shapes are counted at start, and the level ends once, when FindItem has been
+/// called for the last of them.
 /// </summary>
 public class ControlScreen : MonoBehaviour {
 	public Control1 control;
+	private int numItem;
+	private int numFind;
+
+	void Start () {
+		numItem = FindObjectsOfType(typeof(ItemFind)).Length;
+	}
 
 	public void FindItem()
 	{
-		foreach (ItemFind item in FindObjectsOfType(typeof(ItemFind)))
+		numFind++;
+		if (numFind == numItem)
 		{
-			if (!item.IsFind)
-			{
-				return;
-			}
+			control.SuccessScreen();
 		}
-		control.SuccessScreen();
 	}
 }

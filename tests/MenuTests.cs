@@ -237,14 +237,26 @@ public class RemoteSettingsTests : Scene
     }
 
     [Fact]
-    public void PromotionImageStaysHiddenWithoutAConnection()
+    public void PromotionImageStaysHiddenWithoutANetworkOrAConnection()
     {
-        LoadAdsApp().GetComponent<TestConnect>().LinkServer = "file://stubs/server/missing.txt";
+        TestConnect connect = LoadAdsApp().GetComponent<TestConnect>();
         Engine.Run(0.1f);
-        GameObject go = Obj("xmlImage");
-        go.AddComponent<XmlImage>().myXmlImage = go.AddComponent<SpriteRenderer>();
-        On(go);
-        Assert.False(go.activeSelf);
+        Engine.Reachability = NetworkReachability.NotReachable;
+        foreach (bool network in new[] { false, true })
+        {
+            if (network)
+            {
+                Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+                connect.LinkServer = "file://stubs/server/missing.txt";
+                Engine.Run(5);
+            }
+            GameObject go = Obj("xmlImage");
+            XmlImage image = go.AddComponent<XmlImage>();
+            image.isFirst = true;
+            image.myXmlImage = go.AddComponent<SpriteRenderer>();
+            On(go);
+            Assert.False(go.activeSelf);
+        }
     }
 }
 

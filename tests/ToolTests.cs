@@ -121,37 +121,56 @@ public class ToolTests : Scene
     }
 
     [Fact]
-    public void MatchedItemFliesOntoItsShapeAndTheLastMatchEndsTheLevel()
+    public void MatchedItemsFlyOntoTheirShapesAndTheLastMatchEndsTheLevelOnce()
     {
         BGScreen();
-        GameObject finish = Obj("Finish"), done = Obj("Done"), shape = Box("Shape", 3, 0), screen = Obj("Screen"), go = Box("Item");
-        shape.transform.localScale = new Vector3(2, 2, 1);
-        ItemFind found = shape.AddComponent<ItemFind>();
+        GameObject finish = Obj("Finish"), done = Obj("Done"), screen = Obj("Screen");
         Control1 control = screen.AddComponent<Control1>();
         control.effFinish = finish;
         ControlScreen matching = screen.AddComponent<ControlScreen>();
         matching.control = control;
-        go.AddComponent<DrapItem>();
-        TweenTarget item = go.AddComponent<TweenTarget>();
-        item.Target = shape.GetComponent<BoxCollider2D>();
-        item.myControl = matching;
-        item.eff = Prefab("Eff");
-        item.DoneImg = done;
-        item.effDrap = Prefab("Drap");
-        On(shape, screen, go);
+        GameObject[] shapes = new GameObject[2], items = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            shapes[i] = Box("Shape", 3, 5 * i);
+            shapes[i].transform.localScale = new Vector3(2, 2, 1);
+            shapes[i].AddComponent<ItemFind>();
+            items[i] = Box("Item", 0, 5 * i);
+            items[i].AddComponent<DrapItem>();
+            TweenTarget item = items[i].AddComponent<TweenTarget>();
+            item.Target = shapes[i].GetComponent<BoxCollider2D>();
+            item.myControl = matching;
+            item.eff = Prefab("Eff");
+            item.DoneImg = done;
+            item.effDrap = Prefab("Drap");
+            On(shapes[i], items[i]);
+        }
+        On(screen);
         Drag(0, 0, 3, 0);
         Engine.Frame();
-        Assert.False(go.GetComponent<BoxCollider2D>().enabled);
-        Assert.Equal(go.transform, GameObject.Find("Drap(Clone)").transform.parent);
+        Assert.False(items[0].GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(items[0].transform, GameObject.Find("Drap(Clone)").transform.parent);
+        Engine.Pointer(3, 0, false);
+        Engine.Frame();
+        Drag(0, 5, 3, 5);
         Engine.Run(1.8f);
-        Assert.True(found.IsFind);
+        Assert.True(shapes[0].GetComponent<ItemFind>().IsFind);
         Assert.True(done.activeSelf);
-        Assert.Equal(new[] { 3f, 0f, 2f }, new[] { go.transform.position.x, go.transform.position.y, go.transform.localScale.x });
-        Assert.False(finish.activeSelf);
-        Engine.Run(1.6f);
-        Assert.True(shape == null && go == null);
+        Assert.Equal(new[] { 3f, 0f, 2f }, new[] { items[0].transform.position.x, items[0].transform.position.y, items[0].transform.localScale.x });
+        // The second match lands 0.06 s after the first: the host counts each time the success screen opens.
+        int ends = 0;
+        for (int i = 0; i < 100; i++)
+        {
+            Engine.Frame();
+            if (finish.activeSelf)
+            {
+                ends++;
+                finish.SetActive(false);
+            }
+        }
+        Assert.Equal(1, ends);
+        Assert.True(shapes.All(s => s == null) && items.All(s => s == null));
         Assert.False(done.activeSelf);
-        Assert.True(finish.activeSelf);
     }
 
     static ItemManager Item(string name, int sprites)

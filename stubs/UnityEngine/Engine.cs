@@ -1,12 +1,12 @@
 // Stand-in for the Unity 4 engine, which is not rebuilt here: the frame loop, input, time, Invoke
 // timers, coroutines, trigger and pointer messages, PlayerPrefs (in memory), Debug and Application.
 // Engine is not Unity's API: it is the host's part, which a scene and a device would play, for the
-// example and the tests: run frames, move the pointer and press its button or a key, clear the world.
+// example and the tests: run frames, move the pointer and press its button or a key, set the device's
+// network, clear the world.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.NetworkInformation;
 using System.Reflection;
 
 namespace UnityEngine
@@ -18,6 +18,9 @@ namespace UnityEngine
         /// <summary>The last page Application.OpenURL asked for, and whether Application.Quit was called.</summary>
         public static string OpenedUrl;
         public static bool QuitCalled;
+
+        /// <summary>The device's network, as Application.internetReachability reads it: reachable unless the host says otherwise.</summary>
+        public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Timer> timers = new List<Timer>();
@@ -143,6 +146,7 @@ namespace UnityEngine
             Application.loadedLevelName = "";
             OpenedUrl = null;
             QuitCalled = false;
+            Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         /// <summary>The components of active objects, in the order the objects were made.</summary>
@@ -421,15 +425,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static bool isEditor { get { return false; } }
 
-        public static NetworkReachability internetReachability
-        {
-            get
-            {
-                bool up = NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up
-                    && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
-                return up ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-            }
-        }
+        public static NetworkReachability internetReachability { get { return Engine.Reachability; } }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void LoadLevel(string name) { Engine.pendingLevel = name; }
