@@ -27,8 +27,10 @@ public class CreatEffLongmay : MonoBehaviour {
         // Once no "Longmayroi" remains, the step completes.
         if (GameObject.Find("Longmayroi") == null)
         {
-            // Unlike the other scripts, "BGScreen" is not null-checked here.
-            GameObject.Find("BGScreen").GetComponent<SoundEffect>().PlayAudioFinishAction();
+            if (GameObject.Find("BGScreen") != null)
+            {
+                GameObject.Find("BGScreen").GetComponent<SoundEffect>().PlayAudioFinishAction();
+            }
             Parent.GetComponent<DrapItem>().StopMove();
             Parent.GetComponent<DrapItem>().SetPosDefault(false);
             Instantiate(eff);

@@ -337,6 +337,8 @@ public class DrapItem : MonoBehaviour
 	{
 		GetComponent<Collider2D>().enabled = false;
 		moving = false;
+		// A return still pending must not turn the collider and layers back on after the step ends.
+		CancelInvoke();
 		if (Help2 != null)
 		{
 			Help2.SetActive(false);

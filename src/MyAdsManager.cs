@@ -116,12 +116,13 @@ public class MyAdsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// An interstitial is shown once, so after closing a fresh one is created, rehooked and loaded
-	/// for the next show.
+	/// An interstitial is shown once, so after closing it is destroyed and a fresh one is created,
+	/// rehooked and loaded for the next show.
 	/// </summary>
 	public  void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
 	
+		interstitial.Destroy();
 		interstitial = new InterstitialAd(INTERSTITITALID);
 		interstitial.OnAdClosed += HandleInterstitialClosed;
 		AdRequest request1 = new AdRequest.Builder().Build();

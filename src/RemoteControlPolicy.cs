@@ -87,7 +87,7 @@ public class RemoteControlPolicy : MonoBehaviour
 
         // With a connection, the remote On/Off value decides visibility; the activeInHierarchy
         // checks avoid calling SetActive every frame.
-        if (TestConnect.Connected && RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.On)
+        if (TestConnect.InternetConnect() && TestConnect.Connected && RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.On)
         {
             if (!BtPrivacy.activeInHierarchy)
             {

@@ -196,7 +196,7 @@ public class StepTests : Scene
     [Fact]
     public void RazorRemovesTheLooseHairsWithParticlesThenHandsOn()
     {
-        BGScreen();
+        // No "BGScreen" here: the step ends without its sound.
         ActiveToPlay next = NextStep();
         GameObject hair = Box("Longmayroi", 3, 0), area = Box("Area", 3, 0), go = Box("Razor");
         area.tag = "longmay";

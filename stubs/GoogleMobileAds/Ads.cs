@@ -87,5 +87,12 @@ namespace GoogleMobileAds.Api
                 OnAdClosed(this, EventArgs.Empty);
             }
         }
+
+        // Releases the ad: it no longer shows or tells of a close.
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdClosed = null;
+        }
     }
 }
