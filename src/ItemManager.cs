@@ -94,8 +94,11 @@ public class ItemManager : MonoBehaviour
             if (showEndOnce)
             {
                 showEndOnce = false;
-                Connect = GameObject.Find("LoadAdsApp").GetComponent<TestConnect>();
-                if (Connect.Connected)
+                if (GameObject.Find("LoadAdsApp") != null)
+                {
+                    Connect = GameObject.Find("LoadAdsApp").GetComponent<TestConnect>();
+                }
+                if (Connect != null && Connect.Connected)
                 {
                     MyAdsManager.HideBanner();
                     GameObject.Find("Main Camera").GetComponent<FullScreen>().EnableBanner = false;

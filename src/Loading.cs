@@ -14,10 +14,13 @@ public class Loading : MonoBehaviour {
     void Start () {
         //load config here
         MyAdsManager.HideBanner();
-        // Needs the LoadAdsApp object carried over from the earlier scene; without it this throws.
-        loadTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().loadTime;
-        showTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().showTime;
-        caseToUse = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().caseToUse;
+        // Reads the LoadAdsApp object carried over from the earlier scene; without it the defaults stay.
+        if (GameObject.Find("LoadAdsApp") != null)
+        {
+            loadTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().loadTime;
+            showTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().showTime;
+            caseToUse = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().caseToUse;
+        }
         GameObject.Find("ImageLoad").GetComponent<Animator>().enabled = false;
         // A caseToUse other than 1 to 3 starts nothing and never leaves this scene.
         switch (caseToUse)

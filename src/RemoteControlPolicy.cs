@@ -14,11 +14,16 @@ public class RemoteControlPolicy : MonoBehaviour
 
     void Awake()
     {
-        // Without a "LoadAdsApp" object both references stay null and the reads below throw.
+        // Without a "LoadAdsApp" object both references stay null, and the button and popup keep
+        // the scene's state.
         if (GameObject.Find("LoadAdsApp") != null)
         {
             RemoteCtrl = GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>();
             TestConnect = GameObject.Find("LoadAdsApp").GetComponent<TestConnect>();
+        }
+        if (RemoteCtrl == null)
+        {
+            return;
         }
 
 
@@ -74,6 +79,10 @@ public class RemoteControlPolicy : MonoBehaviour
 
     void Update()
     {
+        if (TestConnect == null)
+        {
+            return;
+        }
         // Losing connectivity always hides the button, whatever the remote setting says.
         if (!TestConnect.InternetConnect() || !TestConnect.Connected)
         {

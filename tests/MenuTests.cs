@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -217,6 +218,16 @@ public class RemoteSettingsTests : Scene
         policy.GetComponent<TestConnect>().LinkServer = "file://stubs/server/missing.txt";
         Engine.Run(5);
         Assert.False(button.activeSelf);
+        policy.gameObject.SetActive(false);
+        TextWriter output = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        GameObject alone = Obj("Policy");
+        alone.AddComponent<RemoteControlPolicy>().BtPrivacy = button;
+        On(alone);
+        Engine.Frame();
+        Console.SetOut(output);
+        Assert.DoesNotContain("Error", log.ToString());
     }
 
     [Fact]
@@ -336,6 +347,16 @@ public class AdsAndLoadingTests : Scene
         Engine.Run(1.9f);
         Assert.Equal(0, InterstitialAd.ShowCount);
         Engine.Run(0.2f);
+        Assert.Equal(1, InterstitialAd.ShowCount);
+        Assert.Equal("Play8", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void WithoutTheFirstScenesLoaderTheDefaultCaseTwoHolds()
+    {
+        Loading(3, 5, 2, 8);
+        GameObject.Find("LoadAdsApp").SetActive(false);
+        Engine.Run(2.1f);
         Assert.Equal(1, InterstitialAd.ShowCount);
         Assert.Equal("Play8", Application.loadedLevelName);
     }

@@ -212,6 +212,11 @@ public class ToolTests : Scene
     [Fact]
     public void LastItemWrapsToTheFirstAndShowsTheEndMenusOnceWhenConnected()
     {
+        ItemManager alone = Item("Alone", 2);
+        alone.isEnd = true;
+        On(alone.gameObject);
+        alone.AutoChange();
+        Assert.Equal(1, alone.index);
         LoadAdsApp();
         GameObject ads = Obj("Ads"), menu1 = Obj("Menu1"), menu2 = Obj("Menu2");
         ads.AddComponent<MyAdsManager>();
