@@ -61,7 +61,7 @@ public class LoadRemotePolicy : MonoBehaviour
 	{
 		yield return www;
         if (www.error == null){
-			StringDataJson = www.text.ToString();
+			StringDataJson = www.text;
             ParseDataServerEnd(StringDataJson);
 		}
 	}
@@ -101,7 +101,7 @@ public class LoadRemotePolicy : MonoBehaviour
 		yield return www;
 		if(www.error == null)
 		{
-			StringDataJson = www.text.ToString();
+			StringDataJson = www.text;
 			ParseDataServer(StringDataJson);
 
 		}

@@ -17,9 +17,9 @@ public class Loading : MonoBehaviour {
         // Reads the LoadAdsApp object carried over from the earlier scene; without it the defaults stay.
         if (GameObject.Find("LoadAdsApp") != null)
         {
-            loadTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().loadTime;
-            showTime = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().showTime;
-            caseToUse = (int)GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().caseToUse;
+            loadTime = GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().loadTime;
+            showTime = GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().showTime;
+            caseToUse = GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().caseToUse;
         }
         GameObject.Find("ImageLoad").GetComponent<Animator>().enabled = false;
         // A caseToUse other than 1 to 3 starts nothing and never leaves this scene.
@@ -55,7 +55,7 @@ public class Loading : MonoBehaviour {
         canvasPause.SetActive(true);
         // Sets the loading animation's length to the wait: with loadTime 5 the speed is 0.4, so a
         // 2-second clip takes 5 seconds; a loadTime of 0 gives infinite speed.
-        float animationShow = (2f) / (float)loadTime;
+        float animationShow = 2f / loadTime;
         Debug.Log("animationShow " +animationShow);
         GameObject.Find("ImageLoad").GetComponent<Animator>().speed = animationShow;
         GameObject.Find("ImageLoad").GetComponent<Animator>().enabled= true ;
@@ -86,7 +86,7 @@ public class Loading : MonoBehaviour {
     }
     void docase2()
     {
-        float animationShow = (2f) / (float)loadTime;
+        float animationShow = 2f / loadTime;
         GameObject.Find("ImageLoad").GetComponent<Animator>().speed = animationShow;
         GameObject.Find("ImageLoad").GetComponent<Animator>().enabled = true;
         // Counts the first second right away, so timeSpend becomes 0 and the repeating count
