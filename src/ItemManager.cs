@@ -50,25 +50,25 @@ public class ItemManager : MonoBehaviour
 		
 	}
 	/// <summary>
-	/// size is used directly as an index into imgs and must be in range; the same index is passed
-	/// on to itemChild.
+	/// newIndex is used directly as an index into imgs and must be in range; the same index is
+	/// passed on to itemChild.
 	/// </summary>
-	public void ChangeItem(int size)
+	public void ChangeItem(int newIndex)
 	{		
-		index = size;
+		index = newIndex;
 		gameObject.SetActive(true);
 		render = GetComponent<SpriteRenderer>();
 
-		if (imgs[size]!= null)
+		if (imgs[newIndex]!= null)
 		{
-			render.sprite = imgs[size];
+			render.sprite = imgs[newIndex];
 		}
 		else
 		{
 			render.sprite = null;
 		}
 		
-		PlayerPrefs.SetInt(gameObject.name,size);
+		PlayerPrefs.SetInt(gameObject.name,newIndex);
 		
 		if (eff != null)
 		{
@@ -77,7 +77,7 @@ public class ItemManager : MonoBehaviour
 		
 		if(itemChild != null)
 		{
-			itemChild.ChangeItem(size);
+			itemChild.ChangeItem(newIndex);
 		}
 		
 		if (GameObject.Find("BGScreen") != null)

@@ -16,7 +16,7 @@ public class LoadRemotePolicy : MonoBehaviour
 	public string LinkServer;
 	
 	public string LinkServerForEnd;
-	private string StringDataJson;
+	private string StringData;
 	
 	public enum ParentsControl
 	{
@@ -61,29 +61,29 @@ public class LoadRemotePolicy : MonoBehaviour
 	{
 		yield return www;
         if (www.error == null){
-			StringDataJson = www.text;
-            ParseDataServerEnd(StringDataJson);
+			StringData = www.text;
+            ParseDataServerEnd(StringData);
 		}
 	}
 	private void ParseDataServerEnd(string data)
 	{
-		string[] objSplit1;
+		string[] fields;
 		// Fields 0..3 give the ads image, full ads, promotion image and ads app links; fewer
 		// fields throw.
-		objSplit1 = data.Split( new string[]{"|"} , System.StringSplitOptions.None );
+		fields = data.Split( new string[]{"|"} , System.StringSplitOptions.None );
 		
 		string[] ImgPromotionLink;
-		ImgPromotionLink = objSplit1[2].Split( new string[]{"="} , System.StringSplitOptions.None );
+		ImgPromotionLink = fields[2].Split( new string[]{"="} , System.StringSplitOptions.None );
 		
 		string[] ImgAdsApp;
-		ImgAdsApp = objSplit1[3].Split( new string[]{"="} , System.StringSplitOptions.None );
+		ImgAdsApp = fields[3].Split( new string[]{"="} , System.StringSplitOptions.None );
         GameObject.Find("LoadAdsApp").GetComponent<LoadXmlImage>().ParseDataServerEnd(ImgAdsApp[1], ImgPromotionLink[1]);
 
         string[] AdsImageLink;
-        AdsImageLink = objSplit1[0].Split(new string[] { "=" }, System.StringSplitOptions.None);
+        AdsImageLink = fields[0].Split(new string[] { "=" }, System.StringSplitOptions.None);
 		
 		string[] FullAdsLink;
-		FullAdsLink = objSplit1[1].Split( new string[]{"="} , System.StringSplitOptions.None );
+		FullAdsLink = fields[1].Split( new string[]{"="} , System.StringSplitOptions.None );
 			
         GameObject.Find("LoadAdsApp").GetComponent<LoadAdsInApp>().ParseDataServerEnd(AdsImageLink[1],FullAdsLink[1]);	
 		
@@ -101,8 +101,8 @@ public class LoadRemotePolicy : MonoBehaviour
 		yield return www;
 		if(www.error == null)
 		{
-			StringDataJson = www.text;
-			ParseDataServer(StringDataJson);
+			StringData = www.text;
+			ParseDataServer(StringData);
 
 		}
 	}	
@@ -113,25 +113,25 @@ public class LoadRemotePolicy : MonoBehaviour
 	/// </summary>
 	private void ParseDataServer(string data)
 	{
-		string[] objSplit1;
-		objSplit1 = data.Split( new string[]{"|"} , System.StringSplitOptions.None );
+		string[] fields;
+		fields = data.Split( new string[]{"|"} , System.StringSplitOptions.None );
 		
 		string[] BtPrivacy;
-		BtPrivacy = objSplit1[0].Split( new string[]{"="} , System.StringSplitOptions.None );
+		BtPrivacy = fields[0].Split( new string[]{"="} , System.StringSplitOptions.None );
 	
 		
 		string[] Policy;
-		Policy = objSplit1[1].Split( new string[]{"="} , System.StringSplitOptions.None );
+		Policy = fields[1].Split( new string[]{"="} , System.StringSplitOptions.None );
 		
         string check="on";
 			string[] LoadTime;
-			LoadTime = objSplit1[3].Split( new string[]{"="} , System.StringSplitOptions.None );
+			LoadTime = fields[3].Split( new string[]{"="} , System.StringSplitOptions.None );
 		
 			string[] ShowTime;
-			ShowTime = objSplit1[4].Split( new string[]{"="} , System.StringSplitOptions.None );
+			ShowTime = fields[4].Split( new string[]{"="} , System.StringSplitOptions.None );
 			
 			string[] CaseToUse;
-			CaseToUse = objSplit1[2].Split( new string[]{"="} , System.StringSplitOptions.None );
+			CaseToUse = fields[2].Split( new string[]{"="} , System.StringSplitOptions.None );
 		// These values are read by Loading when its scene starts; until this reply arrives the
 		// defaults 5, 2 and 2 apply.
 		caseToUse=int.Parse(CaseToUse[1]);
@@ -140,18 +140,18 @@ public class LoadRemotePolicy : MonoBehaviour
         		
 		
 			string[] ImgPromotionLink;
-			ImgPromotionLink = objSplit1[7].Split( new string[]{"="} , System.StringSplitOptions.None );
+			ImgPromotionLink = fields[7].Split( new string[]{"="} , System.StringSplitOptions.None );
 			
 			string[] ImgAdsApp;
-			ImgAdsApp = objSplit1[8].Split( new string[]{"="} , System.StringSplitOptions.None );
+			ImgAdsApp = fields[8].Split( new string[]{"="} , System.StringSplitOptions.None );
             GameObject.Find("LoadAdsApp").GetComponent<LoadXmlImage>().ParseDataServer(ImgAdsApp[1], ImgPromotionLink[1]);
 		
 			string[] FullAdsLink;
-			FullAdsLink = objSplit1[6].Split( new string[]{"="} , System.StringSplitOptions.None );
+			FullAdsLink = fields[6].Split( new string[]{"="} , System.StringSplitOptions.None );
 			
 			
 			string[] AdsImageLink;
-			AdsImageLink = objSplit1[5].Split( new string[]{"="} , System.StringSplitOptions.None );
+			AdsImageLink = fields[5].Split( new string[]{"="} , System.StringSplitOptions.None );
 			
             GameObject.Find("LoadAdsApp").GetComponent<LoadAdsInApp>().ParseDataServer(AdsImageLink[1] , FullAdsLink[1]);
 		
