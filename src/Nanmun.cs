@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Completes the button-sewing step once every object tagged "mun" has been turned into a sewn
-/// button.
+/// Squeeze step: each spot "mun1" to "mun6" the tool touches becomes a red mark ("vetdo"); once
+/// no object tagged "mun" is left, the next item activates.
 /// </summary>
 public class Nanmun : MonoBehaviour {
 	public GameObject Parent;
@@ -20,7 +20,7 @@ public class Nanmun : MonoBehaviour {
 	void Update () {
 		if(Time.timeScale == 0)
 		return;
-		// Check stays false until a button is sewn, so an empty scene with no "mun" objects does
+		// Check stays false until a spot is squeezed, so an empty scene with no "mun" objects does
 		// not finish on its own.
 		if(Check == true && GameObject.FindGameObjectWithTag("mun") == null)
 		{
@@ -54,7 +54,7 @@ public class Nanmun : MonoBehaviour {
 		|| other.gameObject.name == "mun6")
 		{
 			other.gameObject.GetComponent<SpriteRenderer>().sprite = img_vetdo;
-			// Each button is renamed and retagged only while its hint still exists, so the swap
+			// Each spot is renamed and retagged only while its hint still exists, so the swap
 			// happens once; after that the name no longer matches "munN".
 			if(other.gameObject.name == "mun1" && Helps[0] != null)
 			{
