@@ -5,7 +5,6 @@ public class intro : MonoBehaviour {
 	void Start () {
 
 				// Requires an AudioSource on this object. Playback starts 1.5 seconds after Start.
-				AudioSource audio = GetComponent<AudioSource> ();
 		audio.PlayDelayed (1.5f);
 		} 
 	
