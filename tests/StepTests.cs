@@ -127,24 +127,24 @@ public class StepTests : Scene
     }
 
     [Fact]
-    public void SewingTurnsEachButtonIntoASewnOneThenHandsOn()
+    public void SqueezingTurnsEachSpotIntoARedMarkThenHandsOn()
     {
         ActiveToPlay next = NextStep();
-        GameObject help = Obj("Help1"), button = Box("mun1", 3, 0), go = Box("Needle");
-        button.tag = "mun";
-        SpriteRenderer look = button.AddComponent<SpriteRenderer>();
+        GameObject help = Obj("Help1"), spot = Box("mun1", 3, 0), go = Box("Squeezer");
+        spot.tag = "mun";
+        SpriteRenderer look = spot.AddComponent<SpriteRenderer>();
         go.AddComponent<DrapItem>();
-        Nanmun needle = go.AddComponent<Nanmun>();
-        needle.Parent = go;
-        needle.eff = Prefab("Eff");
-        needle.Helps = new[] { help };
-        needle.img_vetdo = new Sprite();
-        needle.NextItem = next;
-        On(help, button, go);
+        Nanmun squeezer = go.AddComponent<Nanmun>();
+        squeezer.Parent = go;
+        squeezer.eff = Prefab("Eff");
+        squeezer.Helps = new[] { help };
+        squeezer.img_vetdo = new Sprite();
+        squeezer.NextItem = next;
+        On(help, spot, go);
         Drag(0, 0, 3, 0);
         Engine.Run(0.1f);
-        Assert.Same(needle.img_vetdo, look.sprite);
-        Assert.Equal("vetdo1 vetdo", button.name + " " + button.tag);
+        Assert.Same(squeezer.img_vetdo, look.sprite);
+        Assert.Equal("vetdo1 vetdo", spot.name + " " + spot.tag);
         Assert.True(help == null);
         Engine.Run(1.2f);
         Assert.True(next.GetComponent<BoxCollider2D>().enabled);
